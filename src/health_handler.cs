@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Red drops as soon as damage is taken. After a delay, green trails it down by 0.005 per frame,
+/// which shows the recent loss.
+/// </summary>
+public class health_handler : MonoBehaviour {
+
+	public Image red;
+	public Image green;
+	private bool decrease_green;
+
+	// Use this for initialization
+	void Start () {
+		decrease_green = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(decrease_green){
+			if(green.fillAmount > red.fillAmount){
+				green.fillAmount -= (float)0.005;
+			}
+			else{
+				decrease_green = false;
+			}
+		}
+	}
+
+	public void update_health(){
+		red.fillAmount-= (float)0.1;
+		Invoke("green_flag",(float)1.5);
+	}
+
+	public void update_health_from_colision(){
+		red.fillAmount-= (float)0.3;
+		Invoke("green_flag",(float)1.5);
+	}
+
+	public void update_health_from_shock(float s){
+		// For example s = 1 removes 0.1 of the bar.
+		red.fillAmount-= s/10;
+		Invoke("green_flag",(float)0.5);
+	}
+
+	public void colide_with_traffic(){
+		// Traffic empties red and starts the green drain at once, with no delay.
+		red.fillAmount=(float)0;
+		decrease_green = true;
+	}
+
+	public void got_hand_ammo(int damage){
+		red.fillAmount-= damage/10f;
+		Invoke("green_flag",(float)1.5);
+	}
+
+	void green_flag(){
+		decrease_green = true;
+	}
+
+}
