@@ -76,9 +76,10 @@ namespace Example {
 			player.Add<close_cross_vehicle>(c => { c.score_calculator = score; c.point_Arc = arc; });
 
 			// The road: start, finish, enemies, traffic and the boss
-			GameObject start = Obj("start_line").At(20, Y, -0.15f), finish = Obj("finish", null, false).At(400, Y, -1.5f);
-			Enemy(1, 60, 0.3f, cam);
-			Enemy(2, 90, -0.6f, cam);
+			GameObject start = Obj("start_line").At(20, Y, -0.15f), finish = Obj("finish", null, false).At(340, Y, -1.5f);
+			// On levels 2 and 3 the enemies ride further ahead, past the boss.
+			Enemy(1, n == 1 ? 60 : 120, 0.3f, cam);
+			Enemy(2, n == 1 ? 90 : 150, -0.6f, cam);
 			Car("car_1", 130, -0.75f);
 			Car("car_2", 160, -1.6f);
 			Car("car_3", 300, -2.5f);
