@@ -55,7 +55,10 @@ public class canvas_menu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-	
+		if (Input.GetKeyUp (KeyCode.Escape) && main_menu.activeInHierarchy) 
+		{
+			quit_menu_dialogue ();
+		}
 	}
 	void init_music()
 	{

@@ -9,7 +9,7 @@ using Xunit;
 static class Play {
 	static Play() { Example.Scenes.Register(); }
 
-	public static void Start(string scene, int level = 0, bool heavy = true) {
+	public static void Start(string scene, int level = 0, bool heavy = false) {
 		global_variable.sound = true;
 		global_variable.level = level;
 		global_variable.player = heavy;
@@ -41,6 +41,7 @@ static class Play {
 	}
 
 	public static void Wait(float seconds) { Host.Wait(seconds); }
+	public static void Key(KeyCode key) { Host.Key(key); }
 	public static GameObject Find(string path) => GameObject.Find(path);
 	public static T Get<T>(string path) where T : class => GameObject.Find(path).GetComponent<T>();
 	public static bool Active(string path) => GameObject.Find(path) != null;
