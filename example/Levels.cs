@@ -117,7 +117,7 @@ namespace Example {
 			holder = Obj(kind + "_bike", player, false);
 			Box(holder, 1, 0.3f, true);
 			GameObject anim = Obj(kind, holder);
-			Anim(anim, "start_run:1", "slow_run:1", "unstable:0.8", "traffic_colision:1", "kick:0.8", "punch:0.8", "boost_enter:0.5",
+			Anim(anim, "start_run:1", "slow_run:1", "unstable:0.6", "traffic_colision:1", "kick:0.8", "punch:0.8", "boost_enter:0.5",
 				"boost:0.5", "boost_exit:0.5", "death:1.5", "rear_wheel_to_stop:1", "stunt_3:1", "stop_run:1", "stop:1");
 			Model(is_heavy ? "bike_crb" : "bike_body", anim, null);
 			GameObject body = Model(skin, anim, null), bip = Obj("Bip01", anim);
@@ -153,7 +153,7 @@ namespace Example {
 			Box(e, 1, 0.3f);
 			GameObject heavy = Obj(p + "heavy", e, false), harlay = Obj(p + "harlay", e, false);
 			GameObject heavy_shooter = Obj(p + "heavy_shooter", e, false), harlay_shooter = Obj(p + "harlay_shooter", e, false);
-			foreach (GameObject model in new[] { heavy, harlay }) Anim(model, "kick:0.8", "punch:0.8", "unstable:0.8", "death:1.5", "slow_run:1");
+			foreach (GameObject model in new[] { heavy, harlay }) Anim(model, "kick:1", "punch:1", "unstable:0.8", "death:1.5", "slow_run:1");
 			foreach (GameObject model in new[] { heavy_shooter, harlay_shooter }) Anim(model, "axe_left:1.2", "axe_right:1.2");
 			Model("bike_crb", heavy, null);
 			Model("biker-v3", heavy, null);

@@ -66,13 +66,17 @@ namespace UnityEngine {
 		}
 
 		internal static void Step() {
-			foreach (Rigidbody body in Engine.Active<Rigidbody>().ToList())
-				if (!body.isKinematic) body.transform.position += body.velocity * Time.deltaTime;
+			foreach (Rigidbody body in Engine.Active<Rigidbody>().ToList()) {
+				if (body.isKinematic) continue;
+				if (body.velocity.magnitude < 0.1f) body.velocity = Vector3.zero;
+				body.transform.position += body.velocity * Time.deltaTime;
+			}
 			Engine.Triggers();
 		}
 	}
 
-	/// <summary>Velocity moves the object each frame unless kinematic; there is no gravity.</summary>
+	/// <summary>Velocity moves the object each frame unless kinematic; there is no gravity, and a body slower
+	/// than 0.1 goes to sleep, its velocity zero.</summary>
 	public class Rigidbody : Component {
 		public Vector3 velocity;
 		public bool isKinematic;

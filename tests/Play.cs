@@ -10,6 +10,7 @@ static class Play {
 	static Play() { Example.Scenes.Register(); }
 
 	public static void Start(string scene, int level = 0, bool heavy = false) {
+		Host.Start(scene);
 		global_variable.sound = true;
 		global_variable.level = level;
 		global_variable.player = heavy;
@@ -19,7 +20,6 @@ static class Play {
 		level_select.showADsOnce = false;
 		enemy_movement.total_enemy = 0;
 		UnityEngine.Random.seed = 7;
-		Host.Start(scene);
 	}
 
 	/// <summary>Starts the level and skips its briefing once the rider reaches the start.</summary>
