@@ -83,6 +83,10 @@ namespace Example {
 			Car("car_1", 130, -0.75f);
 			Car("car_2", 160, -1.6f);
 			Car("car_3", 300, -2.5f);
+			if (n > 1) Car("car_4", 75, -1.5f);
+			// The road's side rails, which the boss's side rays see.
+			Box(Obj("rail_left").At(200, Y, 0.8f), 420, 0.2f);
+			Box(Obj("rail_right").At(200, Y, -3.8f), 420, 0.2f);
 			if (n == 1) {
 				var enter = start.Add<time_enter>(t => {
 					t.race_end_line = finish; t.health_bar = health; t.person = person; t.distance_pile = distance; t.boost_btn = boost;

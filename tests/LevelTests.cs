@@ -40,8 +40,11 @@ public class LevelTests {
 	[Fact]
 	public void Briefing_circles_the_camera_then_shows_the_objective_and_skip_starts_the_race() {
 		Play.Start("level_1", 1, true);
-		Play.Wait(1);
+		Play.Wait(0.5f);
+		float side = Play.Find("Main Camera").transform.position.z;
+		Play.Wait(0.5f);
 		Assert.InRange(Play.Find("Player/cam_follow").transform.localEulerAngles.y, 20, 30);
+		Assert.True(Play.Find("Main Camera").transform.position.z > side + 0.5f);
 		Play.Wait(1);
 		Assert.Equal(0.4f, Time.timeScale);
 		Assert.Contains("Kill All Enemy Bikers", Play.Get<EffectManager>("Canvas/Objective_l1").Text);
@@ -166,6 +169,14 @@ public class LevelTests {
 		var life = boss.GetComponent<dirt_bike_movement>();
 		Until(() => rider.health < 10);
 		Assert.Equal("axe_left", Play.Find("boss/boss_rider").animation.playing);
+		// A kick on the boss shocks the rider instead.
+		Play.Wait(0.7f);
+		Until(() => rider.transform.position.z - boss.transform.position.z is > 0 and < 0.6f);
+		float health = rider.health;
+		Play.Click("kick");
+		Play.Wait(0.6f);
+		Assert.Equal(health - 1, rider.health);
+		Assert.True(Play.Active("Canvas/play_mode/shock_indicator"));
 		var score = Play.Get<calculate_score>("Canvas/play_mode/score");
 		int before = 0;
 		while (life.health > 0) {
@@ -178,6 +189,18 @@ public class LevelTests {
 		Assert.Equal("+ 100", life.cash_got.text);
 		Assert.Equal("Boss Biker Is Dead", Play.Get<EffectManager>("Canvas/play_mode/text_fx").Text);
 		Until(() => !boss.activeSelf, 5);
+	}
+
+	[Fact]
+	public void The_boss_steers_around_traffic_and_shoots_the_car_ahead_beside_the_rider() {
+		Play.Level(2);
+		GameObject boss = Play.Find("boss");
+		Host.Tilt(0.5f);
+		Play.Wait(0.5f);
+		Host.Tilt(0);
+		Until(() => boss.transform.position.x > 70);
+		Assert.True(boss.transform.position.z > -1.1f);
+		Until(() => Play.Find("car_1").animation.playing == "cars_distraction", 20);
 	}
 
 	[Fact]
