@@ -48,13 +48,12 @@ namespace UnityEngine {
 			invokes.Add(new PendingInvoke { target = target, method = method, due = Time.time + time, order = invoke_count++ });
 		}
 
-		static bool Running(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy && objects.Contains(b.gameObject);
+		static bool Running(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
 
 		static List<MonoBehaviour> Behaviours() =>
 			objects.ToArray().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
 		internal static void Frame(float dt) {
-			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += dt;

@@ -118,8 +118,6 @@ namespace UnityEngine {
 			get => parent_ == null ? local_euler : Wrap(parent_.eulerAngles + local_euler);
 			set => local_euler = Wrap(parent_ == null ? value : value - parent_.eulerAngles);
 		}
-		public int childCount => children.Count;
-		public Transform GetChild(int index) => children[index];
 
 		static Vector3 Wrap(Vector3 v) => new Vector3(Wrap(v.x), Wrap(v.y), Wrap(v.z));
 		static float Wrap(float a) { a %= 360f; return a < 0 ? a + 360f : a; }

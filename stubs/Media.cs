@@ -16,7 +16,6 @@ namespace UnityEngine {
 
 	public class Renderer : Component {
 		Material material_;
-		public bool enabled = true;
 		public Material material { get => material_ ??= new Material(); set => material_ = value; }
 	}
 

@@ -43,9 +43,7 @@ namespace UnityEngine {
 
 	public struct RaycastHit {
 		public Transform transform;
-		public Collider collider;
 		public float distance;
-		public Vector3 point;
 	}
 
 	public static class Physics {
@@ -60,7 +58,7 @@ namespace UnityEngine {
 				float t = box.Enter(origin, dir);
 				if (t < 0 || t >= best) continue;
 				best = t;
-				hit = new RaycastHit { transform = box.transform, collider = box, distance = t, point = origin + dir * t };
+				hit = new RaycastHit { transform = box.transform, distance = t };
 			}
 			return hit.transform != null;
 		}

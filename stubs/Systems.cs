@@ -6,7 +6,6 @@ namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		/// <summary>Scaled time since the start; Invoke delays count in it.</summary>
 		public static float time { get; internal set; }
 		public static float realtimeSinceStartup { get; internal set; }
@@ -40,10 +39,9 @@ namespace UnityEngine {
 		public static int sleepTimeout = -2;
 	}
 
-	/// <summary>No device here: vibration is only counted.</summary>
+	/// <summary>No device here: a vibration does nothing.</summary>
 	public static class Handheld {
-		public static int vibrations;
-		public static void Vibrate() { vibrations++; }
+		public static void Vibrate() { }
 	}
 
 	public static class Application {
@@ -65,11 +63,10 @@ namespace UnityEngine {
 		internal string level;
 		public float progress { get; private set; }
 		public bool allowSceneActivation;
-		public bool isDone => progress >= 1;
 
 		internal void Step(float dt) {
 			if (progress < 0.9f) progress = System.Math.Min(0.9f, progress + dt / 2f);
-			else if (allowSceneActivation && !isDone) {
+			else if (allowSceneActivation && progress < 1) {
 				progress = 1;
 				Application.LoadLevel(level);
 			}
@@ -80,7 +77,6 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 		internal static readonly SortedDictionary<string, int> ints = new SortedDictionary<string, int>();
 		public static int GetInt(string key, int defaultValue) => ints.TryGetValue(key, out int v) ? v : defaultValue;
-		public static int GetInt(string key) => GetInt(key, 0);
 		public static void SetInt(string key, int value) { ints[key] = value; }
 		public static void DeleteAll() { ints.Clear(); }
 	}
