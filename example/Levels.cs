@@ -51,8 +51,8 @@ namespace Example {
 			GameObject person = Ui("person", canvas, false), objective = Ui("Objective_l" + (n == 1 ? 1 : 2), canvas, false);
 			objective.Add<EffectManager>();
 			GameObject skip = null;
+			Btn("pause_resume", pause, () => handler.pause_resume());
 			foreach (GameObject panel in new[] { pause, death, lap_over }) {
-				if (panel == pause) Btn("pause_resume", pause, () => handler.pause_resume());
 				Btn("reset", panel, () => handler.reset());
 				Btn("move_to_menu", panel, () => handler.move_to_menu());
 			}

@@ -107,22 +107,17 @@ public class LevelTests {
 	[Fact]
 	public void Kick_punch_and_both_axes_hurt_enemies_in_reach() {
 		var rider = Play.Level(1);
-		Alongside(rider, 1);
-		Play.Click("punch");
-		Play.Wait(0.6f);
-		Assert.Equal(2, EnemyHealth(1));
-		Play.Wait(1);
-		Play.Click("hand_hit_ammo_left");
-		Play.Wait(1.5f);
-		Assert.Equal(-1, EnemyHealth(1));
-		Alongside(rider, 2);
-		Play.Click("kick");
-		Play.Wait(0.6f);
-		Assert.Equal(2, EnemyHealth(2));
-		Play.Wait(1);
-		Play.Click("hand_hit_ammo_right");
-		Play.Wait(1.5f);
-		Assert.Equal(-1, EnemyHealth(2));
+		// Enemy 1 rides on the +z side, reached forward; enemy 2 on the -z side, reached backward.
+		foreach (var (enemy, bare, axe) in new[] { (1, "punch", "hand_hit_ammo_left"), (2, "kick", "hand_hit_ammo_right") }) {
+			Alongside(rider, enemy);
+			Play.Click(bare);
+			Play.Wait(0.6f);
+			Assert.Equal(2, EnemyHealth(enemy));
+			Play.Wait(1);
+			Play.Click(axe);
+			Play.Wait(1.5f);
+			Assert.Equal(-1, EnemyHealth(enemy));
+		}
 	}
 
 	[Fact]

@@ -132,18 +132,18 @@ public class MenuTests {
 		Assert.False(Play.Active("heavy_bike"));
 		Play.Key(KeyCode.Escape);
 		Assert.True(Play.Active("Canvas/main_menu") && Play.Active("heavy_bike"));
-		Play.Key(KeyCode.Escape);
-		Play.Click("quit_no");
-		Assert.True(Play.Active("Canvas/main_menu") && Play.Active("heavy_bike"));
-		Play.Key(KeyCode.Escape);
-		Play.Click("quit_yes");
-		Assert.True(Host.quit);
+		QuitAnsweringNoThenYes();
 	}
 
 	[Fact]
 	public void Canvas_menu_quit_dialog_opens_on_escape_and_answers_no_and_yes() {
 		Play.Start("menu_canvas");
 		Play.Wait(0.2f);
+		QuitAnsweringNoThenYes();
+	}
+
+	/// <summary>Escape opens the quit dialog, No goes back with the bike shown, Yes quits.</summary>
+	static void QuitAnsweringNoThenYes() {
 		Play.Key(KeyCode.Escape);
 		Assert.True(Play.Active("Canvas/quit_menu"));
 		Assert.False(Play.Active("heavy_bike"));
