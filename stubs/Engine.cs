@@ -37,11 +37,14 @@ namespace UnityEngine {
 			MethodInfo m = Method(c.GetType(), message);
 			if (m == null) return;
 			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
-			catch (TargetInvocationException e) {
-				string line = c.GetType().Name + "." + message + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message;
-				UnityHost.Host.errors.Add(line);
-				Console.Error.WriteLine("exception in " + line);
-			}
+			catch (TargetInvocationException e) { Report(c.GetType().Name + "." + message, e.InnerException); }
+		}
+
+		/// <summary>Logs a script's exception, as Unity does, and keeps it in Host.errors.</summary>
+		internal static void Report(string where, Exception e) {
+			string line = where + ": " + e.GetType().Name + ": " + e.Message;
+			UnityHost.Host.errors.Add(line);
+			Console.Error.WriteLine("exception in " + line);
 		}
 
 		internal static void AddInvoke(MonoBehaviour target, string method, float time) {

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 namespace UnityHost {
 	public static class Host {
 		public const float FrameTime = 1 / 60f;
-		/// <summary>Exceptions that scripts threw during messages and Invokes.</summary>
+		/// <summary>Exceptions that scripts threw during messages, Invokes and clicks.</summary>
 		public static readonly List<string> errors = new List<string>();
 		public static bool quit;
 		public static Action<string> Loaded;
@@ -52,11 +52,15 @@ namespace UnityHost {
 			Frame();
 		}
 
-		/// <summary>Presses the active button of that name and runs one frame; false if there is none.</summary>
+		/// <summary>Presses the active button of that name and runs one frame; false if there is none. A
+		/// listener's exception is reported and the next listener runs, as in Unity.</summary>
 		public static bool Click(string name) {
 			Button button = Engine.Active<Button>().FirstOrDefault(b => b.name == name);
 			if (button == null) return false;
-			button.onClick.Invoke();
+			foreach (Action call in button.onClick.listeners.ToList()) {
+				try { call(); }
+				catch (Exception e) { Engine.Report(name + ".onClick", e); }
+			}
 			Frame();
 			return true;
 		}

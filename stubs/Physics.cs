@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (Collider, BoxCollider, RaycastHit, Physics.Raycast, Rigidbody,
 // WheelCollider): axis-aligned boxes, rays and velocities only, no forces between bodies and no wheel
-// physics.
+// physics beyond a plain brake: a wheel whose brakeTorque is above its motorTorque slows its body
+// (on its own object or the nearest parent) by Brake units/s each second, to a stop.
 using System;
 using System.Linq;
 
@@ -63,7 +64,17 @@ namespace UnityEngine {
 			return hit.transform != null;
 		}
 
+		internal const float Brake = 7;
+
 		internal static void Step() {
+			foreach (WheelCollider wheel in Engine.Active<WheelCollider>().Where(w => w.brakeTorque > w.motorTorque)) {
+				Transform t = wheel.transform;
+				while (t != null && t.GetComponent<Rigidbody>() == null) t = t.parent;
+				if (t == null) continue;
+				Rigidbody body = t.GetComponent<Rigidbody>();
+				float speed = body.velocity.magnitude;
+				body.velocity = speed <= Brake * Time.deltaTime ? Vector3.zero : body.velocity * (1 - Brake * Time.deltaTime / speed);
+			}
 			foreach (Rigidbody body in Engine.Active<Rigidbody>().ToList()) {
 				if (body.isKinematic) continue;
 				if (body.velocity.magnitude < 0.1f) body.velocity = Vector3.zero;
@@ -84,7 +95,7 @@ namespace UnityEngine {
 		public void AddForce(float x, float y, float z) { velocity += new Vector3(x, y, z) * (0.02f / mass); }
 	}
 
-	/// <summary>Torques are kept as data: wheel physics is not rebuilt.</summary>
+	/// <summary>Torques are data; Physics.Step brakes the body while brakeTorque is above motorTorque.</summary>
 	public class WheelCollider : Component {
 		public float motorTorque;
 		public float brakeTorque;

@@ -13,13 +13,12 @@ namespace UnityEngine.UI {
 		public Color color = Color.white;
 	}
 
-	/// <summary>A button: a press runs its listeners in the order the scene added them.</summary>
+	/// <summary>A button: Host.Click runs its listeners in the order the scene added them.</summary>
 	public class Button : Behaviour {
 		public readonly ButtonClickedEvent onClick = new ButtonClickedEvent();
 		public class ButtonClickedEvent {
-			readonly List<Action> listeners = new List<Action>();
+			internal readonly List<Action> listeners = new List<Action>();
 			public void AddListener(Action call) { listeners.Add(call); }
-			public void Invoke() { foreach (Action a in listeners) a(); }
 		}
 	}
 }

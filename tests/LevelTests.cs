@@ -240,6 +240,10 @@ public class LevelTests {
 		Assert.Equal("Avoid Traffic Cars On Your Way", rider.harlay.GetComponent<harlay_control>().death_reason.text);
 		Assert.Equal(0, red.fillAmount);
 		Assert.True(Play.Active("Player/harlay_bike/harlay_ragdoll"));
+		Until(() => Play.Active("Canvas/death_mode"));
+		Assert.Equal(0, rider.rigidbody.velocity.magnitude);
+		Assert.True(rider.transform.position.x < 340);
+		Assert.False(Play.Active("Canvas/lap_over"));
 	}
 
 	[Fact]
