@@ -73,12 +73,18 @@ namespace Example {
 			foreach (GameObject o in Host.ActiveObjects()) {
 				var parts = new List<string>();
 				if (o.GetComponent<Text>() is Text text) parts.Add("text \"" + text.text + "\"");
-				if (o.GetComponent<Image>() is Image image) parts.Add("fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+				Image image = o.GetComponent<Image>();
+				if (image != null) parts.Add("fill " + image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
+				float alpha = image?.color.a ?? o.renderer?.material.color.a ?? 1;
+				if (alpha < 1) parts.Add("alpha " + alpha.ToString("0.00", CultureInfo.InvariantCulture));
+				if (o.transform.localEulerAngles.magnitude > 0) parts.Add("turned " + o.transform.localEulerAngles);
+				if (o.rigidbody != null && o.tag != "Player")
+					parts.Add("position " + o.transform.position + ", speed " + o.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture));
 				if (o.GetComponent<EffectManager>() is EffectManager effect && effect.Text != null) parts.Add("effect \"" + effect.Text.Replace("\n", " ") + "\"");
 				if (o.animation?.playing != null) parts.Add("animation " + o.animation.playing);
 				if (o.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying) parts.Add("sound " + audio.clip.name);
 				if (o.renderer?.material.mainTexture != null) parts.Add("texture " + o.renderer.material.mainTexture.name);
-				if (parts.Count > 0) Console.WriteLine("  " + Path(o.transform) + ": " + string.Join(", ", parts));
+				if (parts.Count > 0 || Path(o.transform).StartsWith("Canvas/")) Console.WriteLine("  " + Path(o.transform) + (parts.Count > 0 ? ": " + string.Join(", ", parts) : ""));
 			}
 			if (GameObject.FindWithTag("Player") is GameObject player)
 				Console.WriteLine("Player: position " + player.transform.position + ", speed " + player.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture)
