@@ -84,7 +84,8 @@ namespace Example {
 				if (o.animation?.playing != null) parts.Add("animation " + o.animation.playing);
 				if (o.GetComponent<AudioSource>() is AudioSource audio && audio.isPlaying) parts.Add("sound " + audio.clip.name);
 				if (o.renderer?.material.mainTexture != null) parts.Add("texture " + o.renderer.material.mainTexture.name);
-				if (parts.Count > 0 || Path(o.transform).StartsWith("Canvas/")) Console.WriteLine("  " + Path(o.transform) + (parts.Count > 0 ? ": " + string.Join(", ", parts) : ""));
+				string path = Path(o.transform);
+				if (parts.Count > 0 || path.StartsWith("Canvas/")) Console.WriteLine("  " + path + (parts.Count > 0 ? ": " + string.Join(", ", parts) : ""));
 			}
 			if (GameObject.FindWithTag("Player") is GameObject player)
 				Console.WriteLine("Player: position " + player.transform.position + ", speed " + player.rigidbody.velocity.magnitude.ToString("0.0", CultureInfo.InvariantCulture)

@@ -68,10 +68,9 @@ namespace UnityEngine {
 
 		internal static void Step() {
 			foreach (WheelCollider wheel in Engine.Active<WheelCollider>().Where(w => w.brakeTorque > w.motorTorque)) {
-				Transform t = wheel.transform;
-				while (t != null && t.GetComponent<Rigidbody>() == null) t = t.parent;
-				if (t == null) continue;
-				Rigidbody body = t.GetComponent<Rigidbody>();
+				Rigidbody body = null;
+				for (Transform t = wheel.transform; t != null && body == null; t = t.parent) body = t.GetComponent<Rigidbody>();
+				if (body == null) continue;
 				float speed = body.velocity.magnitude;
 				body.velocity = speed <= Brake * Time.deltaTime ? Vector3.zero : body.velocity * (1 - Brake * Time.deltaTime / speed);
 			}
