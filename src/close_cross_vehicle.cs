@@ -15,10 +15,10 @@ public class close_cross_vehicle : MonoBehaviour {
 	}
 	
 	void Update () {
-		if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.forward*20,out hit)){
+		if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.forward*20,out hit)&&hit.distance < 20f){
 			if(hit.transform.tag == "traffic"){
 				// Under 0.3 units is a close pass, worth 30 and shown with the point arc; any
-				// farther hit along the ray is worth 10.
+				// farther hit within the ray's 20 units is worth 10.
 				if(hit.distance < 0.3f){
 					hit.transform.tag = "got_scored";
 					score_calculator.GetComponent<calculate_score>().update_score(30);
@@ -34,7 +34,7 @@ public class close_cross_vehicle : MonoBehaviour {
 				}
 			}
 		}
-		if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.back*20,out hit)){
+		if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.back*20,out hit)&&hit.distance < 20f){
 			if(hit.transform.tag == "traffic"){
 				if(hit.distance < 0.3f){
 					hit.transform.tag = "got_scored";

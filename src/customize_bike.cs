@@ -168,6 +168,7 @@ public class customize_bike : MonoBehaviour
 				customize_piles[customize_level_num].animation["customize_selection"].normalizedTime = 1;
 				customize_piles[customize_level_num].animation["customize_selection"].speed = -1;
 				customize_piles[customize_level_num].animation.Play("customize_selection");
+				CancelInvoke("prev_cat");
 				Invoke("prev_cat" , customize_piles[customize_level_num].animation["customize_selection"].length);
 			}
 		}
@@ -197,6 +198,7 @@ public class customize_bike : MonoBehaviour
 				customize_piles[customize_level_num].animation["customize_selection"].normalizedTime = 1;
 				customize_piles[customize_level_num].animation["customize_selection"].speed = -1;
 				customize_piles[customize_level_num].animation.Play("customize_selection");
+				CancelInvoke("next_cat");
 				Invoke("next_cat" , customize_piles[customize_level_num].animation["customize_selection"].length);
 			}
 		}

@@ -357,7 +357,7 @@ public class dirt_bike_movement : MonoBehaviour {
 		magnitude_rigidbody = rigidbody.velocity.magnitude;
 		if(magnitude_rigidbody > 0f)
 		{
-			magnitude_rigidbody -= 0.05f;
+			magnitude_rigidbody = Mathf.Max(magnitude_rigidbody - 0.05f, 0f);
 			rigidbody.velocity = rigidbody.velocity.normalized*magnitude_rigidbody;
 		}
 		else

@@ -92,7 +92,7 @@ public class lap_2_complete : MonoBehaviour {
 						}
 						else{
 							harlay.animation.Play("stop_run");
-							Invoke("left_bike_anim",heavy.animation["stop_run"].length);
+							Invoke("left_bike_anim",harlay.animation["stop_run"].length);
 						}
 					}
 				}
@@ -120,7 +120,7 @@ public class lap_2_complete : MonoBehaviour {
 						}
 						else{
 							harlay.animation.Play("stop_run");
-							Invoke("left_bike_anim",heavy.animation["stop_run"].length);
+							Invoke("left_bike_anim",harlay.animation["stop_run"].length);
 						}
 					}
 				}
@@ -135,7 +135,7 @@ public class lap_2_complete : MonoBehaviour {
 		}
 		else{
 			harlay.animation.Play("stop");
-			Invoke("race_over",heavy.animation["stop"].length);
+			Invoke("race_over",harlay.animation["stop"].length);
 		}
 	}
 	

@@ -25,8 +25,8 @@ public class lap_2_enter : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Deactivating this object in start_game ends the repeated checks.
-		if(Vector3.Distance(transform.position,player.transform.position) < 3.0f){
+		// flag makes the briefing start once; deactivating this object in start_game ends the checks.
+		if(!flag && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
 			at_start();
 		}
 		else{

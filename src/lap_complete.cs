@@ -97,7 +97,7 @@ public class lap_complete : MonoBehaviour {
 						}
 						else{
 							harlay.animation.Play("stop_run");
-							Invoke("left_bike_anim",heavy.animation["stop_run"].length);
+							Invoke("left_bike_anim",harlay.animation["stop_run"].length);
 						}
 					}
 				}
@@ -125,7 +125,7 @@ public class lap_complete : MonoBehaviour {
 						}
 						else{
 							harlay.animation.Play("stop_run");
-							Invoke("left_bike_anim",heavy.animation["stop_run"].length);
+							Invoke("left_bike_anim",harlay.animation["stop_run"].length);
 						}
 					}
 				}
@@ -140,7 +140,7 @@ public class lap_complete : MonoBehaviour {
 		}
 		else{
 			harlay.animation.Play("stop");
-			Invoke("race_over",heavy.animation["stop"].length);
+			Invoke("race_over",harlay.animation["stop"].length);
 		}
 	}
 

@@ -10,6 +10,7 @@ public class play_mode_canvas : MonoBehaviour {
     public GameObject pause_mode;
     public GameObject death_mode;
     public GameObject score;
+    float scale_before_pause = 1;
     // Use this for initialization
     void Start() {
         play_mode.SetActive(true);
@@ -26,11 +27,12 @@ public class play_mode_canvas : MonoBehaviour {
         }
     }
     public void pause_resume() {
-        // Time scale doubles as the pause state: 1 means running; any other value, including the
-        // 0.4 slow motion during shooting, is treated as paused and resumed.
-        if (Time.timeScale == 1) {
+        // The pause panel is the pause state; a slow motion, such as the 0.4 during shooting, pauses
+        // too and goes on at its own time scale on resume.
+        if (!pause_mode.activeInHierarchy) {
             AdsManager.SharedObject().ShowBanner();
             AdsManager.SharedObject().ShowUnityADS();
+            scale_before_pause = Time.timeScale;
             Time.timeScale = 0;
             AudioListener.volume = 0;
             play_mode.SetActive(false);
@@ -39,7 +41,7 @@ public class play_mode_canvas : MonoBehaviour {
         else {
             play_mode.SetActive(true);
             pause_mode.SetActive(false);
-            Time.timeScale = 1;
+            Time.timeScale = scale_before_pause;
             // Volume is only restored when sound is enabled, so a muted player stays muted.
             if (global_variable.sound) { AudioListener.volume = 1; }
             AdsManager.SharedObject().HideBanner();
@@ -68,8 +70,9 @@ public class play_mode_canvas : MonoBehaviour {
     public void move_to_menu() {
         PlayerPrefs.SetInt("Score", (PlayerPrefs.GetInt("Score", 0) + score.GetComponent<calculate_score>().score));
         Application.LoadLevel("menu");
-        // Time scale is reset because a paused or dead game leaves it at 0.
+        // Time scale and volume are reset because a paused or dead game leaves them at 0.
         Time.timeScale = 1;
+        if (global_variable.sound) { AudioListener.volume = 1; }
         AdsManager.SharedObject().HideBanner();
     }
 }

@@ -26,9 +26,9 @@ public class time_enter : MonoBehaviour {
 	}
 
 	void Update () {
-		// This object deactivates itself in start_game, which is what stops at_start and the
-		// Invoke from repeating every frame.
-		if(Vector3.Distance(transform.position,player.transform.position) < 3.0f){
+		// flag keeps at_start and its Invoke from repeating every frame while the player is in
+		// range; this object deactivates itself in start_game.
+		if(!flag && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
 			at_start();
 		}
 		else{

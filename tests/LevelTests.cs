@@ -47,6 +47,11 @@ public class LevelTests {
 		Assert.True(Play.Find("Main Camera").transform.position.z > side + 0.5f);
 		Play.Wait(1);
 		Assert.Equal(0.4f, Time.timeScale);
+		// Pausing with the rider still at the start holds: the briefing does not start again.
+		Play.Key(KeyCode.Escape);
+		Play.Wait(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Play.Click("pause_resume");
 		Assert.Contains("Kill All Enemy Bikers", Play.Get<EffectManager>("Canvas/Objective_l1").Text);
 		Assert.False(Play.Get<heavy_controller>("Player/heavy_bike").enabled);
 		Play.Click("at_skip");
@@ -60,6 +65,10 @@ public class LevelTests {
 		Play.Start("level_2", 2);
 		Play.Wait(2);
 		Assert.Contains("Kill The Boss Biker", Play.Get<EffectManager>("Canvas/Objective_l2").Text);
+		Play.Key(KeyCode.Escape);
+		Play.Wait(0.1f);
+		Assert.Equal(0f, Time.timeScale);
+		Play.Click("pause_resume");
 		Play.Wait(12);
 		Assert.True(Play.Active("Canvas/Objective_l2"));
 		Play.Wait(2);
@@ -301,6 +310,7 @@ public class LevelTests {
 		Play.Click("move_to_menu");
 		Assert.Equal("menu", Application.loadedLevelName);
 		Assert.Equal(30, Play.Saved("Score"));
+		Assert.Equal(1f, AudioListener.volume);
 	}
 
 	[Fact]

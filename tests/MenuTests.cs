@@ -198,6 +198,14 @@ public class MenuTests {
 		Next(1);
 		Assert.Equal(1, custom.customize_level_num);
 		Assert.True(Play.Active("Canvas/customize_menu/pile_colours"));
+		// A second tap before the clip has played back still moves one step.
+		Play.Click("next", "next");
+		Play.Wait(0.6f);
+		Assert.Equal(2, custom.customize_level_num);
+		Play.Key(KeyCode.Escape);
+		Play.Key(KeyCode.Escape);
+		Play.Wait(0.6f);
+		Assert.Equal(1, custom.customize_level_num);
 		Play.Key(KeyCode.Escape);
 		Play.Wait(0.6f);
 		Assert.Equal(0, custom.customize_level_num);
