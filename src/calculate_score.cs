@@ -10,7 +10,7 @@ public class calculate_score : MonoBehaviour {
 	
 	void Update () {
 		// Set every frame to keep the screen awake during play.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	/// <summary>
 	/// s is added to the running total and the Text on this object shows the new sum.

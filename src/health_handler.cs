@@ -20,7 +20,7 @@ public class health_handler : MonoBehaviour {
 	void Update () {
 		if(decrease_green){
 			if(green.fillAmount > red.fillAmount){
-				green.fillAmount -= (float)0.005;
+				green.fillAmount -= 0.005f;
 			}
 			else{
 				decrease_green = false;
@@ -29,30 +29,30 @@ public class health_handler : MonoBehaviour {
 	}
 
 	public void update_health(){
-		red.fillAmount-= (float)0.1;
-		Invoke("green_flag",(float)1.5);
+		red.fillAmount-= 0.1f;
+		Invoke("green_flag",1.5f);
 	}
 
 	public void update_health_from_colision(){
-		red.fillAmount-= (float)0.3;
-		Invoke("green_flag",(float)1.5);
+		red.fillAmount-= 0.3f;
+		Invoke("green_flag",1.5f);
 	}
 
 	public void update_health_from_shock(float s){
 		// For example s = 1 removes 0.1 of the bar.
 		red.fillAmount-= s/10;
-		Invoke("green_flag",(float)0.5);
+		Invoke("green_flag",0.5f);
 	}
 
 	public void colide_with_traffic(){
 		// Traffic empties red and starts the green drain at once, with no delay.
-		red.fillAmount=(float)0;
+		red.fillAmount=0f;
 		decrease_green = true;
 	}
 
 	public void got_hand_ammo(int damage){
 		red.fillAmount-= damage/10f;
-		Invoke("green_flag",(float)1.5);
+		Invoke("green_flag",1.5f);
 	}
 
 	void green_flag(){

@@ -72,7 +72,7 @@ public class heavy_bike_Actions : MonoBehaviour {
 			anim_obj.animation.Play("kick");
 			gameObject.GetComponent<sounds>().play_action_sound(0);
 			// The hit test runs 0.5 s after the kick starts, not at once.
-			Invoke("ray_cast_kick",(float)0.5);			
+			Invoke("ray_cast_kick",0.5f);			
 			Invoke("done",anim_obj.animation["kick"].length*0.75f);
 			
 		}
@@ -86,7 +86,7 @@ public class heavy_bike_Actions : MonoBehaviour {
 			anim_obj.animation.Play("punch");
 			
 			gameObject.GetComponent<sounds>().play_action_sound(1);
-			Invoke("ray_cast_punch",(float)0.38);	
+			Invoke("ray_cast_punch",0.38f);	
 			Invoke("done",anim_obj.animation["punch"].length*0.75f);			
 		}
 		
@@ -106,15 +106,15 @@ public class heavy_bike_Actions : MonoBehaviour {
 			shooter_biker.animation.Play("axe_left");
 			// Timeline: the axe appears in the hand at 0.35 s, the hit test runs at 0.7 s, and the
 			// axe returns to the back at 1.1 s.
-			Invoke("active_hand_axe_left",(float)0.35);
+			Invoke("active_hand_axe_left",0.35f);
 			Invoke("done_from_shooter",shooter_biker.animation["axe_left"].length);
 		}		
 	}
 	void active_hand_axe_left(){
 		hit_ammo_at_back.SetActive(false);
 		hit_ammo_at_lhand.SetActive(true);
-		Invoke("ray_cast_axe_left",(float)0.35);	
-		Invoke("deactive_hand_axe",(float)0.75);
+		Invoke("ray_cast_axe_left",0.35f);	
+		Invoke("deactive_hand_axe",0.75f);
 	}
 	
 	void deactive_hand_axe(){
@@ -135,15 +135,15 @@ public class heavy_bike_Actions : MonoBehaviour {
 			
 			GameObject.Find(shooter_biker.transform.name+"/biker-v3").renderer.material.mainTexture = global_variable.biker;
 			shooter_biker.animation.Play("axe_right");
-			Invoke("active_hand_axe_right",(float)0.35);
+			Invoke("active_hand_axe_right",0.35f);
 			Invoke("done_from_shooter",shooter_biker.animation["axe_right"].length);
 		}	
 	}
 	void active_hand_axe_right(){
 		hit_ammo_at_back.SetActive(false);
 		hit_ammo_at_rhand.SetActive(true);
-		Invoke("ray_cast_axe_right",(float)0.35);	
-		Invoke("deactive_hand_axe",(float)0.75);
+		Invoke("ray_cast_axe_right",0.35f);	
+		Invoke("deactive_hand_axe",0.75f);
 	}
 
 
@@ -182,16 +182,16 @@ public class heavy_bike_Actions : MonoBehaviour {
 		if(!death){
 			// The direction's length does not limit the ray. The hit.distance checks below set the
 			// reach: 0.4 for enemies and 0.45 for the boss.
-			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+(float)0.25,transform.position.z),Vector3.back * 5f, out hit)){
+			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.back * 5f, out hit)){
 				if(hit.transform.tag == "Enemy"){				
-					if(hit.distance<(float)0.4)
+					if(hit.distance<0.4f)
 						hit.transform.GetComponent<enemy_attack>().got_hit();
 				}
 				else if(hit.transform.tag == "Boss_biker"){				
 					// A kick or punch on the boss calls got_shock(1) on this bike's own parent
 					// Bike_rider, not on the boss.
-					if(hit.distance<(float)0.45)
-						gameObject.transform.parent.GetComponent<Bike_rider>().got_shock((float)1);
+					if(hit.distance<0.45f)
+						gameObject.transform.parent.GetComponent<Bike_rider>().got_shock(1);
 				}
 			}
 		}
@@ -199,14 +199,14 @@ public class heavy_bike_Actions : MonoBehaviour {
 	
 	void ray_cast_punch(){	
 		if(!death){
-			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+(float)0.25,transform.position.z),Vector3.forward * 5f, out hit)){
+			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.forward * 5f, out hit)){
 				if(hit.transform.tag == "Enemy"){				
-					if(hit.distance<(float)0.4)
+					if(hit.distance<0.4f)
 						hit.transform.GetComponent<enemy_attack>().got_hit();
 				}
 				else if(hit.transform.tag == "Boss_biker"){				
-					if(hit.distance<(float)0.45)
-						gameObject.transform.parent.GetComponent<Bike_rider>().got_shock((float)1);
+					if(hit.distance<0.45f)
+						gameObject.transform.parent.GetComponent<Bike_rider>().got_shock(1);
 				}
 			}
 		}
@@ -214,14 +214,14 @@ public class heavy_bike_Actions : MonoBehaviour {
 
 	void ray_cast_axe_left(){
 		if(!death){
-			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+(float)0.25,transform.position.z),Vector3.forward * 5f, out hit)){
+			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.forward * 5f, out hit)){
 				if(hit.transform.tag == "Enemy"){				
-					if(hit.distance<(float)0.4)
+					if(hit.distance<0.4f)
 						hit.transform.GetComponent<enemy_attack>().got_axe(3);
 				}
 				else if(hit.transform.tag == "Boss_biker"){				
 					// An axe hit reaches the boss's own dirt_bike_movement.
-					if(hit.distance<(float)0.45)
+					if(hit.distance<0.45f)
 						hit.transform.GetComponent<dirt_bike_movement>().got_hit();
 				}
 			}
@@ -229,13 +229,13 @@ public class heavy_bike_Actions : MonoBehaviour {
 	}
 	void ray_cast_axe_right(){
 		if(!death){
-			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+(float)0.25,transform.position.z),Vector3.back * 5f, out hit)){
+			if(Physics.Raycast(new Vector3(transform.position.x,transform.position.y+0.25f,transform.position.z),Vector3.back * 5f, out hit)){
 				if(hit.transform.tag == "Enemy"){				
-					if(hit.distance<(float)0.4)
+					if(hit.distance<0.4f)
 						hit.transform.GetComponent<enemy_attack>().got_axe(3);
 				}
 				else if(hit.transform.tag == "Boss_biker"){				
-					if(hit.distance<(float)0.45)
+					if(hit.distance<0.45f)
 						hit.transform.GetComponent<dirt_bike_movement>().got_hit();
 				}
 			}
@@ -244,7 +244,7 @@ public class heavy_bike_Actions : MonoBehaviour {
 	
 	
 	void normal_speed(){
-		Time.timeScale = (float)(1);
+		Time.timeScale = 1;
 	}
 	
 	/// <summary>

@@ -49,38 +49,38 @@ public class heavy_controller : MonoBehaviour {
 				wheel_r.motorTorque += 1;
 
 			if(can_turn){
-				if(Input.acceleration.x<(-(float)0.2) && z_position!=(float)0.16){
+				if(Input.acceleration.x<-0.2f && z_position!=0.16f){
 
-					if(parent.transform.position.z < (float)0.34){
-						transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, (float)15, (float)3 * Time.deltaTime));
-						transform.eulerAngles = new Vector3(transform.eulerAngles.x,Mathf.LerpAngle(transform.eulerAngles.y, (float)85, (float)3 * Time.deltaTime) ,transform.eulerAngles.z);
-						parent.transform.position+= new Vector3(0,0,(float)0.15 * speed_now* Time.deltaTime);
+					if(parent.transform.position.z < 0.34f){
+						transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, 15f, 3f * Time.deltaTime));
+						transform.eulerAngles = new Vector3(transform.eulerAngles.x,Mathf.LerpAngle(transform.eulerAngles.y, 85f, 3f * Time.deltaTime) ,transform.eulerAngles.z);
+						parent.transform.position+= new Vector3(0,0,0.15f * speed_now* Time.deltaTime);
 
 						z_position = parent.transform.position.z;
 					}
-					else if(parent.transform.position.z > (float)0.16){
-						parent.transform.position = new Vector3(parent.transform.position.x,parent.transform.position.y,(float)0.16);
-						z_position = (float)0.16;
+					else if(parent.transform.position.z > 0.16f){
+						parent.transform.position = new Vector3(parent.transform.position.x,parent.transform.position.y,0.16f);
+						z_position = 0.16f;
 					}
 					
 				}
-				else if(Input.acceleration.x>(float)0.2 && z_position!=(float)-3.25){
-					if(parent.transform.position.z > (float)-3.4){
-						transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, -(float)15, (float)3 * Time.deltaTime));
-						transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, (float)95, (float)3 * Time.deltaTime),transform.eulerAngles.z);
+				else if(Input.acceleration.x>0.2f && z_position!=-3.25f){
+					if(parent.transform.position.z > -3.4f){
+						transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, Mathf.LerpAngle(transform.eulerAngles.z, -15f, 3f * Time.deltaTime));
+						transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, 95f, 3f * Time.deltaTime),transform.eulerAngles.z);
 
-						parent.transform.position-= new Vector3(0,0,(float)0.15 * speed_now* Time.deltaTime);
+						parent.transform.position-= new Vector3(0,0,0.15f * speed_now* Time.deltaTime);
 						
 						z_position = parent.transform.position.z;
 					}
-					else if(parent.transform.position.z < (float)-3.25){
-						parent.transform.position = new Vector3(parent.transform.position.x,parent.transform.position.y,(float)-3.25);
-						z_position = (float)-3.25;
+					else if(parent.transform.position.z < -3.25f){
+						parent.transform.position = new Vector3(parent.transform.position.x,parent.transform.position.y,-3.25f);
+						z_position = -3.25f;
 					}
 					
 				}
 				else{
-					transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, (float)90, (float)8 * Time.deltaTime), Mathf.LerpAngle(transform.eulerAngles.z, (float)0, (float)5 * Time.deltaTime));
+					transform.eulerAngles = new Vector3(transform.eulerAngles.x, Mathf.LerpAngle(transform.eulerAngles.y, 90f, 8f * Time.deltaTime), Mathf.LerpAngle(transform.eulerAngles.z, 0f, 5f * Time.deltaTime));
 					
 					parent.transform.position = new Vector3(parent.transform.position.x,parent.transform.position.y,z_position);
 				}
@@ -117,7 +117,7 @@ public class heavy_controller : MonoBehaviour {
 			GameObject.Find(rackdoll_obj.transform.name+"/biker-v3").renderer.material.mainTexture = global_variable.biker;
 			GameObject.Find("Main Camera").GetComponent<SmoothFollowCSharp>().target = rackdoll_bip.transform;	// new position
 			
-			Time.timeScale = (float)0.5;
+			Time.timeScale = 0.5f;
 			rackdoll_bip.rigidbody.AddForce(8000,5000,0);
 							
 			gameObject.GetComponent<heavy_bike_Actions>().death = true;
@@ -136,7 +136,7 @@ public class heavy_controller : MonoBehaviour {
 			
 			animation_obj.animation.Play("death");
 			
-			Time.timeScale = (float)0.5;
+			Time.timeScale = 0.5f;
 			gameObject.GetComponent<heavy_bike_Actions>().death = true;
 			hide_play_screen();
 			Invoke("show_death_screen",4);
@@ -160,7 +160,7 @@ public class heavy_controller : MonoBehaviour {
 
 			rackdoll_bip.rigidbody.AddForce(2500,2500,0);
 			
-			Time.timeScale = (float)0.5;
+			Time.timeScale = 0.5f;
 			
 			gameObject.GetComponent<heavy_bike_Actions>().death = true;
 			hide_play_screen();
