@@ -11,7 +11,6 @@ public class canvas_menu : MonoBehaviour {
 	public GameObject sound_on,sound_off;
 	public AudioSource sound_source;
 	public AudioClip click;
-	int temp;
 	bool settings_open;
 	public GameObject settings_pile,settings_gear_btn;
 	public GameObject heavy,harlay;
@@ -28,8 +27,7 @@ public class canvas_menu : MonoBehaviour {
 		music_source = GameObject.Find ("Main Camera").GetComponent<AudioSource>();
 		// The prefs store the inverse of the flag: 0 (also the default on first run) means sound
 		// on, 1 means off.
-		temp = PlayerPrefs.GetInt ("Sound",0);
-		if (temp == 0) 
+		if (PlayerPrefs.GetInt ("Sound",0) == 0) 
 		{
 			sound = true;
 		}
@@ -39,8 +37,7 @@ public class canvas_menu : MonoBehaviour {
 		}
 		init_sound ();//this must have called after the setting of sound bool.. for init_sound func uses that bool true/false
 		// Same inverted encoding as "Sound": 0 or an absent key means music on.
-		temp = PlayerPrefs.GetInt ("Music",0);
-		if (temp == 0) 
+		if (PlayerPrefs.GetInt ("Music",0) == 0) 
 		{
 			music = true;
 		} 

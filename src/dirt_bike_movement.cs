@@ -44,11 +44,9 @@ public class dirt_bike_movement : MonoBehaviour {
 			com.localPosition.y,com.localPosition.z);
 
 
-		int random;
 		// Random.Range(int,int) excludes the max, so this is a fair 0 or 1 pick of the first
 		// steering side.
-		random = Random.Range(0,2);
-		if(random == 0)
+		if(Random.Range(0,2) == 0)
 		{
 			can_move_left = true;
 			can_move_right = false;

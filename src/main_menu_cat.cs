@@ -19,7 +19,6 @@ public class main_menu_cat : MonoBehaviour {
     public GameObject sound_off;
     public AudioSource sound_source;
     public AudioClip click;
-    int temp;
     public GameObject share_more_panel;
     public GameObject sound_music_panel;
     bool share_more_panel_flag;
@@ -33,13 +32,11 @@ public class main_menu_cat : MonoBehaviour {
 
         // Stored value 0 means on and 1 means off, so a missing key (default 0) starts with sound
         // enabled.
-        temp = PlayerPrefs.GetInt("Sound", 0);
-        if (temp == 0) sound = true;
+        if (PlayerPrefs.GetInt("Sound", 0) == 0) sound = true;
         else sound = false;
         init_sound();
 
-        temp = PlayerPrefs.GetInt("Music", 0);
-        if (temp == 0) music = true;
+        if (PlayerPrefs.GetInt("Music", 0) == 0) music = true;
         else music = false;
         init_music();
     }
