@@ -30,7 +30,7 @@ public class dirt_bike_movement : MonoBehaviour {
 	float alpha,apply_alpha;
 	bool decrease_alpha,increase_alpha;
 
-	public bool something;
+	public bool blocked_ahead;
 	public Text cash_got;
 	public GameObject score_calculator;
 	public GameObject text_fx;
@@ -118,7 +118,7 @@ public class dirt_bike_movement : MonoBehaviour {
 				// hit means the lane is blocked. fd holds whichever ray hit last.
 				if ((Physics.Raycast(new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.08f), Vector3.right, out fd)&&fd.distance <20f) ||(Physics.Raycast(new Vector3(transform.position.x, transform.position.y, transform.position.z + 0.3f), Vector3.right, out fd)&&fd.distance <20f)) {
 					ready_to_attack = 0;
-					something = true;
+					blocked_ahead = true;
 					// The lane at +z is taken only if the side ray does not hit traffic and this
 					// side is currently allowed.
 					if (Physics.Raycast (new Vector3 (transform.position.x, transform.position.y + 0.1f, transform.position.z), Vector3.forward, out left)&& left.transform.tag != "traffic" && can_move_left) {
@@ -235,7 +235,7 @@ public class dirt_bike_movement : MonoBehaviour {
 					// Counts consecutive clear frames; attacking starts only after more than 15,
 					// so a brief gap does not trigger it.
 					ready_to_attack++;
-					something = false;
+					blocked_ahead = false;
 					if(ready_to_attack>15)
 					{
 						gameObject.GetComponent<dirt_bike_actions>().can_attack();

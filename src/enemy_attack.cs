@@ -24,7 +24,7 @@ public class enemy_attack : MonoBehaviour
 	public int health;
 	
 	public Material[] mat;
-	private Texture one, two;
+	private Texture bike_texture, biker_texture;
 	
 	private GameObject hit_ammo_at_back, hit_ammo_at_lhand, hit_ammo_at_rhand;
 	public GameObject[] ammo_at_back, ammo_in_lhand, ammo_in_rhand;
@@ -409,22 +409,22 @@ public class enemy_attack : MonoBehaviour
 				{
 					// The fade materials take over the current textures. mat[0..1] serve the z > 0
 					// side and mat[2..3] the other side.
-					one = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
-					two = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[1].mainTexture = one;
-					mat[0].mainTexture = two;
+					mat[1].mainTexture = bike_texture;
+					mat[0].mainTexture = biker_texture;
 
 					heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material = mat[1];
 					heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material = mat[0];
 				}
 				else
 				{
-					one = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
-					two = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[3].mainTexture = one;
-					mat[2].mainTexture = two;
+					mat[3].mainTexture = bike_texture;
+					mat[2].mainTexture = biker_texture;
 
 					heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material = mat[3];
 					heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material = mat[2];
@@ -434,22 +434,22 @@ public class enemy_attack : MonoBehaviour
 			{
 				if(player_side)
 				{
-					one = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
-					two = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[1].mainTexture = one;
-					mat[0].mainTexture = two;
+					mat[1].mainTexture = bike_texture;
+					mat[0].mainTexture = biker_texture;
 
 					harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material = mat[1];
 					harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material = mat[0];
 				}
 				else
 				{
-					one = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
-					two = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[3].mainTexture = one;
-					mat[2].mainTexture = two;
+					mat[3].mainTexture = bike_texture;
+					mat[2].mainTexture = biker_texture;
 
 					harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material = mat[3];
 					harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material = mat[2];
@@ -461,19 +461,19 @@ public class enemy_attack : MonoBehaviour
 			if(gameObject.GetComponent<emeny_selection>().player_type)
 			{
 				// RGB resets to white. Alpha drops by dec_alpha per hit.
-				float temp_dec = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color.a;
-				temp_dec-=dec_alpha;
+				float alpha = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color.a;
+				alpha-=dec_alpha;
 				
-				heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
-				heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
+				heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
+				heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
 			}
 			else
 			{				
-				float temp_dec = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color.a;
-				temp_dec-=dec_alpha;
+				float alpha = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color.a;
+				alpha-=dec_alpha;
 				
-				harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
-				harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
+				harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
+				harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
 			}
 		}
 		
@@ -540,22 +540,22 @@ public class enemy_attack : MonoBehaviour
 			{
 				if(player_side)
 				{
-					one = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
-					two = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[1].mainTexture = one;
-					mat[0].mainTexture = two;
+					mat[1].mainTexture = bike_texture;
+					mat[0].mainTexture = biker_texture;
 
 					heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material = mat[1];
 					heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material = mat[0];
 				}
 				else
 				{
-					one = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
-					two = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[3].mainTexture = one;
-					mat[2].mainTexture = two;
+					mat[3].mainTexture = bike_texture;
+					mat[2].mainTexture = biker_texture;
 
 					heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material = mat[3];
 					heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material = mat[2];
@@ -565,22 +565,22 @@ public class enemy_attack : MonoBehaviour
 			{
 				if(player_side)
 				{
-					one = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
-					two = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[1].mainTexture = one;
-					mat[0].mainTexture = two;
+					mat[1].mainTexture = bike_texture;
+					mat[0].mainTexture = biker_texture;
 
 					harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material = mat[1];
 					harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material = mat[0];
 				}
 				else
 				{
-					one = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
-					two = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
+					bike_texture = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.mainTexture;
+					biker_texture = harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.mainTexture;
 					
-					mat[3].mainTexture = one;
-					mat[2].mainTexture = two;
+					mat[3].mainTexture = bike_texture;
+					mat[2].mainTexture = biker_texture;
 
 					harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material = mat[3];
 					harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material = mat[2];
@@ -591,21 +591,21 @@ public class enemy_attack : MonoBehaviour
 		{
 			if(gameObject.GetComponent<emeny_selection>().player_type)
 			{
-				float temp_dec = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color.a;
+				float alpha = heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color.a;
 				// Fades in proportion to damage. For example, 2 damage at 0.167 per point removes
 				// 0.333.
-				temp_dec-=(dec_alpha*damage);
+				alpha-=(dec_alpha*damage);
 				
-				heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
-				heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
+				heavy.transform.FindChild("bike_crb").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
+				heavy.transform.FindChild("biker-v3").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
 			}
 			else
 			{				
-				float temp_dec = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color.a;
-				temp_dec-=(dec_alpha*damage);
+				float alpha = harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color.a;
+				alpha-=(dec_alpha*damage);
 				
-				harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
-				harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.color = new Color(1,1,1, temp_dec);
+				harlay.transform.FindChild("bike_body").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
+				harlay.transform.FindChild("biker_fat-01").GetComponent<Renderer>().material.color = new Color(1,1,1, alpha);
 			}
 		}
 		

@@ -18,7 +18,7 @@ public class lap_2_complete : MonoBehaviour {
 	public GameObject boost;
 	public GameObject lap_over;
 	public Text game_over_msg;
-	private bool flag;
+	private bool stop_started;
 	public GameObject boss;
 	public GameObject distance_pile;
 	public GameObject pointer;
@@ -28,7 +28,7 @@ public class lap_2_complete : MonoBehaviour {
 	private bool ist_break;
 	void Start () {
 		game_ended = false;
-		flag = false;
+		stop_started = false;
 		player = GameObject.FindWithTag("Player");
 		// player_flag mirrors which bike model is active, set up by Bike_rider.
 		if(heavy.activeInHierarchy){
@@ -74,16 +74,16 @@ public class lap_2_complete : MonoBehaviour {
 					scaler = scaler - 6.75f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
-				else if(player.rigidbody.velocity.magnitude > 0.5f && !flag){
+				else if(player.rigidbody.velocity.magnitude > 0.5f && !stop_started){
 					ist_break = false;
 					float scaler = player.rigidbody.velocity.magnitude;
 					scaler = scaler - 7.50f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
 				else{
-					// flag limits the stop sequence to a single start.
-					if(!flag){
-						flag = true;
+					// stop_started limits the stop sequence to a single start.
+					if(!stop_started){
+						stop_started = true;
 						player.rigidbody.velocity = player.rigidbody.velocity.normalized*0;
 						player.rigidbody.isKinematic = true;
 						if(player_flag){
@@ -103,15 +103,15 @@ public class lap_2_complete : MonoBehaviour {
 					scaler = scaler - 4.00f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
-				else if(player.rigidbody.velocity.magnitude > 0.5f && !flag){
+				else if(player.rigidbody.velocity.magnitude > 0.5f && !stop_started){
 					ist_break = false;
 					float scaler = player.rigidbody.velocity.magnitude;
 					scaler = scaler - 4.25f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
 				else{
-					if(!flag){
-						flag = true;
+					if(!stop_started){
+						stop_started = true;
 						player.rigidbody.velocity = player.rigidbody.velocity.normalized*0;
 						player.rigidbody.isKinematic = true;
 						if(player_flag){

@@ -17,27 +17,28 @@ public class lap_2_enter : MonoBehaviour {
 	public GameObject Objective_l2;
 	EffectManager effect_1;
 	public GameObject cam_follow;
-	private bool flag;
+	private bool briefing_started;
 	void Start () {
 		player = GameObject.FindWithTag("Player");
 		effect_1 = Objective_l2.gameObject.GetComponent<EffectManager>();
-		flag = false;
+		briefing_started = false;
 	}
 	
 	void Update () {
-		// flag makes the briefing start once; deactivating this object in start_game ends the checks.
-		if(!flag && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
+		// briefing_started makes the briefing start once; deactivating this object in start_game
+		// ends the checks.
+		if(!briefing_started && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
 			at_start();
 		}
 		else{
-			if(!flag){
+			if(!briefing_started){
 				cam_follow.transform.localEulerAngles +=new Vector3(0,25*Time.deltaTime,0);
 			}
 		}
 	}
 	
 	void at_start(){
-		flag = true;
+		briefing_started = true;
 		// The 5.5 s timer runs in scaled time, so at 0.4 it lasts longer in real seconds.
 		Time.timeScale = 0.4f;
 		skip_button.SetActive(true);

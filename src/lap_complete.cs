@@ -17,7 +17,7 @@ public class lap_complete : MonoBehaviour {
 	public GameObject boost;
 	public GameObject lap_over;
 	public Text game_over_msg;
-	private bool flag;
+	private bool stop_started;
 	public GameObject distance_pile;
 	public GameObject start_line;
 	public GameObject pointer;
@@ -27,7 +27,7 @@ public class lap_complete : MonoBehaviour {
 	private bool ist_break;
 	void Start () {
 		game_ended = false;
-		flag = false;
+		stop_started = false;
 		player = GameObject.FindWithTag("Player");
 		// Start runs after Bike_rider.Start only if that object's Start ran first; player_flag is
 		// read from which bike model is active, so it must match the model Bike_rider switched on.
@@ -77,17 +77,17 @@ public class lap_complete : MonoBehaviour {
 					scaler = scaler - 6.75f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
-				else if(player.rigidbody.velocity.magnitude > 0.5f && !flag){
+				else if(player.rigidbody.velocity.magnitude > 0.5f && !stop_started){
 					ist_break = false;
 					float scaler = player.rigidbody.velocity.magnitude;
 					scaler = scaler - 7.50f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
 				else{
-					// flag makes the stop sequence start only once, even though Update keeps
-					// reaching this branch.
-					if(!flag){
-						flag = true;
+					// stop_started makes the stop sequence start only once, even though Update
+					// keeps reaching this branch.
+					if(!stop_started){
+						stop_started = true;
 						player.rigidbody.velocity = player.rigidbody.velocity.normalized*0;
 						// Kinematic holds the bike in place while the stop animations play.
 						player.rigidbody.isKinematic = true;
@@ -108,15 +108,15 @@ public class lap_complete : MonoBehaviour {
 					scaler = scaler - 4.00f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
-				else if(player.rigidbody.velocity.magnitude > 0.5f && !flag){
+				else if(player.rigidbody.velocity.magnitude > 0.5f && !stop_started){
 					ist_break = false;
 					float scaler = player.rigidbody.velocity.magnitude;
 					scaler = scaler - 4.25f*Time.deltaTime;
 					player.rigidbody.velocity = player.rigidbody.velocity.normalized*scaler;
 				}
 				else{
-					if(!flag){
-						flag = true;
+					if(!stop_started){
+						stop_started = true;
 						player.rigidbody.velocity = player.rigidbody.velocity.normalized*0;
 						player.rigidbody.isKinematic = true;
 						if(player_flag){

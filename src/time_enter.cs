@@ -18,28 +18,28 @@ public class time_enter : MonoBehaviour {
 	public GameObject Objective_l1;
 	EffectManager effect_1;
 	public GameObject cam_follow;
-	private bool flag;
+	private bool briefing_started;
 	void Start () {
 		player = GameObject.FindWithTag("Player");
 		effect_1 = Objective_l1.gameObject.GetComponent<EffectManager>();
-		flag = false;
+		briefing_started = false;
 	}
 
 	void Update () {
-		// flag keeps at_start and its Invoke from repeating every frame while the player is in
-		// range; this object deactivates itself in start_game.
-		if(!flag && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
+		// briefing_started keeps at_start and its Invoke from repeating every frame while the player
+		// is in range; this object deactivates itself in start_game.
+		if(!briefing_started && Vector3.Distance(transform.position,player.transform.position) < 3.0f){
 			at_start();
 		}
 		else{
-			if(!flag){
+			if(!briefing_started){
 				cam_follow.transform.localEulerAngles +=new Vector3(0,25*Time.deltaTime,0);
 			}
 		}
 	}
 
 	void at_start(){
-		flag = true;
+		briefing_started = true;
 		// Slow motion during the briefing; the 5.5 s Invoke is in scaled time, so it lasts longer
 		// in real seconds.
 		Time.timeScale = 0.4f;
