@@ -158,8 +158,8 @@ public class Bike_rider : MonoBehaviour {
 		}
 	}
 
-	public void got_shock(float s){
-		health -=s;
+	public void got_shock(float shock){
+		health -=shock;
 		if (health > 0) {
 			if(player_type){
 				heavy.GetComponent<sounds>().play_action_sound(5);
@@ -173,12 +173,12 @@ public class Bike_rider : MonoBehaviour {
 			CancelInvoke ("deactive_shock_indicator");
 			Invoke ("deactive_shock_indicator", shock_indicator.animation ["got_shock"].length);
 			cam.animation.Play("shock");
-			GameObject.FindWithTag ("health_player").GetComponent<health_handler>().update_health_from_shock (s); 
+			GameObject.FindWithTag ("health_player").GetComponent<health_handler>().update_health_from_shock (shock); 
 			Handheld.Vibrate();
 		}
 		else {
 
-			// On a deadly shock the bar is reduced by 1 instead of s.
+			// On a deadly shock the bar is reduced by 1 instead of shock.
 			GameObject.FindWithTag ("health_player").GetComponent<health_handler>().update_health_from_shock (1); 
 			if(player_type){
 				heavy.GetComponent<heavy_controller>().death_from_electric_shock();

@@ -13,10 +13,10 @@ public class calculate_score : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	/// <summary>
-	/// s is added to the running total and the Text on this object shows the new sum.
+	/// points are added to the running total and the Text on this object shows the new sum.
 	/// </summary>
-	public void update_score(int s){
-		score += s;
+	public void update_score(int points){
+		score += points;
 		gameObject.GetComponent<Text>().text = ""+score;
 	}
 }

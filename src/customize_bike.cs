@@ -615,14 +615,14 @@ public class customize_bike : MonoBehaviour
 	public void purchase()
 	{
 		normal_mode();
-		int a;
-		// If the text fails to parse, a stays 0 and the check below passes at no cost.
-		int.TryParse(cash_to_buy.text,out a);
+		int price;
+		// If the text fails to parse, price stays 0 and the check below passes at no cost.
+		int.TryParse(cash_to_buy.text,out price);
 		// Example: with a Score of 4000 and a price of 3500, 500 is left and the item is marked
 		// bought.
-		if(PlayerPrefs.GetInt("Score",0) >= a)
+		if(PlayerPrefs.GetInt("Score",0) >= price)
 		{
-			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-a);
+			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score",0)-price);
 			score.text = string.Empty+PlayerPrefs.GetInt("Score",0);
 			GetComponent<TyperEffectLevel3>().enabled = true;
 			GetComponent<TyperEffectLevel3>().message = "Purchased !!!";

@@ -126,12 +126,12 @@ public class dirt_bike_actions : MonoBehaviour {
     }
 
 
-    public void shoot(string s) {
+    public void shoot(string vehicle_name) {
         if (!performing_action) {
             performing_action = true;
             // Slow motion for the shot; done restores time scale after the clip length.
             Time.timeScale = 0.4f;
-            vehicle_to_distroy = GameObject.Find(s);
+            vehicle_to_distroy = GameObject.Find(vehicle_name);
             anim_obj.animation["shotgun"].speed = 1.5f;
             anim_obj.animation.Play("shotgun");
             Invoke("active_hand_gun", 0.2f);

@@ -38,9 +38,9 @@ public class health_handler : MonoBehaviour {
 		Invoke("green_flag",1.5f);
 	}
 
-	public void update_health_from_shock(float s){
-		// For example s = 1 removes 0.1 of the bar.
-		red.fillAmount-= s/10;
+	public void update_health_from_shock(float shock){
+		// For example shock = 1 removes 0.1 of the bar.
+		red.fillAmount-= shock/10;
 		Invoke("green_flag",0.5f);
 	}
 
