@@ -1,4 +1,4 @@
-// The level jobs (JOBS.md 12-21), played through the example's level scenes.
+// Tests of the levels, played through the example's level scenes.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -322,7 +322,7 @@ public class LevelTests {
 		Assert.Equal(alpha - 6 * 0.03f, button.color.a, 3);
 		Transform wheel = Play.Find("Player/heavy_bike/heavy/front_wheel").transform, gear = Play.Find("Canvas/play_mode/pause_resume").transform;
 		float spin = wheel.localEulerAngles.x, turn = gear.localEulerAngles.z;
-		Play.Wait(1 / 60f);
+		Play.Wait(Host.FrameTime);
 		Assert.Equal((spin + 340) % 360, wheel.localEulerAngles.x, 2);
 		Play.Wait(59 / 60f);
 		Assert.Equal((turn + 310) % 360, gear.localEulerAngles.z, 2);

@@ -1,4 +1,4 @@
-// The menu jobs (JOBS.md 1-11), played through the example's "menu" and "menu_canvas" scenes.
+// Tests of the menus, played through the example's "menu" and "menu_canvas" scenes.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityHost;
